@@ -8,7 +8,10 @@ using UnityEngine.UI;
 
 static partial class Scenes
 {
-	static readonly Dictionary<string, Action> games = new Dictionary<string, Action>();
+	static readonly Dictionary<string, Action> games = new Dictionary<string, Action>
+	{
+		["RSP_Main"] = RSP,
+	};
 
 	public static void Register()
 	{
