@@ -27,4 +27,20 @@ static partial class Scenes
 		Btn("Paper", canvas, game.PaperFunction);
 		Btn("Scissors", canvas, game.ScissorsFunction);
 	}
+
+	static void SodaRocket()
+	{
+		var canvas = Obj("Canvas");
+		Label("Timer", canvas);
+		var game = ReadyGo<SodaRocket_GameController>(canvas);
+		Btn("btn.restart", canvas, game.Restart).gameObject.SetActive(false);
+		var can = Obj("Can");
+		can.AddComponent<Rigidbody2D>().gravityScale = 0;
+		MainCamera(5, can);
+		Obj("New Sprite", can).AddComponent<SpriteRenderer>().sprite = Art("Can");
+		Obj("Particle", can).SetActive(false);
+		var drink = Obj("soft_drink", can, 0, 1);
+		drink.AddComponent<SpriteRenderer>().sprite = Art("soft_drink");
+		drink.SetActive(false);
+	}
 }

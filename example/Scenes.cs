@@ -11,6 +11,7 @@ static partial class Scenes
 	static readonly Dictionary<string, Action> games = new Dictionary<string, Action>
 	{
 		["RSP_Main"] = RSP,
+		["SodaRocket_Main"] = SodaRocket,
 	};
 
 	public static void Register()
