@@ -1,4 +1,5 @@
 // The minigames' scene builders.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -42,5 +43,63 @@ static partial class Scenes
 		var drink = Obj("soft_drink", can, 0, 1);
 		drink.AddComponent<SpriteRenderer>().sprite = Art("soft_drink");
 		drink.SetActive(false);
+	}
+
+	static Image Picture(string name, GameObject parent, float x = 0, float y = 0)
+	{
+		var image = Obj(name, parent, x, y).AddComponent<Image>();
+		image.sprite = Art(name);
+		return image;
+	}
+
+	static Sprite[] Stages(string name, int count) =>
+		Enumerable.Range(0, count).Select(i => Art(name + "_" + i)).ToArray();
+
+	/// <summary>The object that holds the GUI script (enabled) and the game's scripts (disabled
+	/// until the GUI's banners are gone).</summary>
+	static (GameObject holder, T gui) Holder<T>() where T : MonoBehaviour, new()
+	{
+		var holder = Obj("GameObject");
+		return (holder, holder.AddComponent<T>());
+	}
+
+	static T Disabled<T>(GameObject g) where T : MonoBehaviour, new()
+	{
+		var script = g.AddComponent<T>();
+		script.enabled = false;
+		return script;
+	}
+
+	static void Balloon(GameObject g, bool enabled)
+	{
+		g.AddComponent<SpriteRenderer>();
+		var blow = g.AddComponent<ballonFoo_blow>();
+		blow.enabled = enabled;
+		blow.blowStage = Stages("balloon", 5);
+		blow.dotStage = Stages("dot", 5);
+		Obj("dot", g).AddComponent<SpriteRenderer>();
+	}
+
+	static void Balloon()
+	{
+		MainCamera(5);
+		var canvas = Obj("Canvas");
+		var (holder, gui) = Holder<ballonFoo_GUI>();
+		holder.AddComponent<AudioSource>();
+		Disabled<ballonFoo_getVol>(holder);
+		var add = Disabled<ballonFoo_addBall>(holder);
+		add.gui = gui;
+		add.produce = Prefab("ballonFoo_Ballon");
+		Balloon(add.produce, true);
+		Balloon(Obj("ballonFoo_Ballon"), false);
+		Obj("base").AddComponent<SpriteRenderer>().sprite = Art("base");
+		gui.panel = Obj("panel", canvas);
+		gui.icon = Art("icon");
+		gui.dot = Art("dot");
+		gui.countTime = Label("Time", canvas);
+		gui.rank = Label("Rank", canvas);
+		gui.fin = Picture("fin", canvas, -20);
+		gui.ready = Picture("ready", canvas, 0, 20);
+		gui.ok = Picture("ok", canvas, 0, 20);
 	}
 }

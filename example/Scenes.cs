@@ -12,6 +12,7 @@ static partial class Scenes
 	{
 		["RSP_Main"] = RSP,
 		["SodaRocket_Main"] = SodaRocket,
+		["Balloon_Main"] = Balloon,
 	};
 
 	public static void Register()
