@@ -102,4 +102,39 @@ static partial class Scenes
 		gui.ready = Picture("ready", canvas, 0, 20);
 		gui.ok = Picture("ok", canvas, 0, 20);
 	}
+
+	static BoxCollider2D Box(GameObject g, float width, float height)
+	{
+		var box = g.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(width, height);
+		return box;
+	}
+
+	/// <summary>The crane hangs under the camera and swings side to side; the ground is narrow,
+	/// and a container that misses it falls onto the wider deathzone below.</summary>
+	static void Containers()
+	{
+		var camera = MainCamera(5).gameObject;
+		var canvas = Obj("Canvas");
+		var game = ReadyGo<Containers_GameController>(canvas);
+		game.counter = Label("Counter", canvas);
+		game.sprites = Stages("container", 4);
+		game.crane = Obj("crane", camera, -3, 3, 10);
+		Obj("C_Spawn", game.crane, 0, -1);
+		var swing = game.crane.AddComponent<MyTweener>();
+		swing.targetDestination = new Vector3(3, 3, 10);
+		swing.timeOrSpeed = 2;
+		swing.loopType = iTween.LoopType.pingPong;
+		swing.islocal = true;
+		game.crane.SetActive(false);
+		game.containerPrefab = Prefab("container");
+		game.containerPrefab.AddComponent<SpriteRenderer>();
+		Box(game.containerPrefab, 1.2f, 0.92f);
+		game.containerPrefab.AddComponent<Rigidbody2D>().gravityScale = 0;
+		Box(Obj("ground", null, 0, -4), 2, 0.5f);
+		var deathzone = Obj("deathzone", null, 0, -7).AddComponent<Container_Deathzone>();
+		Box(deathzone.gameObject, 40, 1);
+		deathzone.targetName = "Container";
+		deathzone.gc = game;
+	}
 }

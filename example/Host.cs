@@ -36,6 +36,7 @@ public class Host
 	{
 		string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return true;
+		string name = line.Trim().Substring(w[0].Length).Trim();
 		try
 		{
 			switch (w[0])
@@ -64,15 +65,15 @@ public class Host
 				case "press":
 					Engine.uiEvent = () =>
 					{
-						var button = Engine.objects.Where(g => g.name == w[1] && g.activeInHierarchy)
+						var button = Engine.objects.Where(g => g.name == name && g.activeInHierarchy)
 							.Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
-						if (button == null) screen.WriteLine("no button " + w[1]);
+						if (button == null) screen.WriteLine("no button " + name);
 						else button.onClick.Invoke();
 					};
 					break;
 				case "show":
 					Engine.Frame();
-					Show(w.Length > 1 ? w[1] : null);
+					Show(name);
 					return true;
 				default: screen.WriteLine("unknown command: " + w[0]); return true;
 			}
@@ -90,7 +91,7 @@ public class Host
 
 	void Show(string path)
 	{
-		if (path == null)
+		if (path == "")
 		{
 			screen.WriteLine("scene " + Application.loadedLevelName);
 			foreach (var g in Engine.objects.Where(g => g.activeInHierarchy))

@@ -13,6 +13,7 @@ static partial class Scenes
 		["RSP_Main"] = RSP,
 		["SodaRocket_Main"] = SodaRocket,
 		["Balloon_Main"] = Balloon,
+		["Containers_Main"] = Containers,
 	};
 
 	public static void Register()
