@@ -137,4 +137,57 @@ static partial class Scenes
 		deathzone.targetName = "Container";
 		deathzone.gc = game;
 	}
+
+	static Image[] Hearts(GameObject canvas) =>
+		Enumerable.Range(0, 3).Select(i => Picture("heart" + i, canvas, -30 + 5 * i, 20)).ToArray();
+
+	/// <summary>A prefab that falls under gravity, with a 1×1 box and a placeholder sprite.</summary>
+	static GameObject Falling(string name)
+	{
+		var g = Prefab(name);
+		g.AddComponent<SpriteRenderer>().sprite = Art(name);
+		Box(g, 1, 1);
+		g.AddComponent<Rigidbody2D>();
+		return g;
+	}
+
+	/// <summary>Landscape: the camera shows x -96..96 and y -54..54; drops start at y 60.</summary>
+	static void CatchPen()
+	{
+		MainCamera(54);
+		var canvas = Obj("Canvas");
+		var (holder, gui) = Holder<catchPen_GUI>();
+		var drop = Disabled<catchPen_PenDrop>(holder);
+		drop.origenal = Falling("catchPen_rice");
+		drop.bomb = Falling("catchPen_knife");
+		drop.freeze = Falling("catchPen_ice");
+		drop.slow = Falling("catchPen_take");
+		drop.ink = Falling("catchPen_pen");
+		gui.img = Hearts(canvas);
+		gui.heart = Art("heart");
+		gui.fin = Picture("fin", canvas, -20);
+		gui.scorePic = Picture("scorePic", canvas);
+		gui.ss = Label("Score", canvas);
+		gui.countTime = Label("Time", canvas);
+		gui.rank = Label("Rank", canvas);
+		gui.ready = Picture("ready", canvas, 0, 20);
+		gui.ok = Picture("ok", canvas, 0, 20);
+		Obj("hand").AddComponent<SpriteRenderer>().sprite = Art("hand");
+		var ink = Obj("ink");
+		ink.AddComponent<SpriteRenderer>().sprite = Art("ink");
+		ink.SetActive(false);
+		var tip = Obj("normal");
+		tip.transform.eulerAngles = new Vector3(0, 0, 90);
+		tip.transform.localScale = new Vector3(10, 10, 1);
+		tip.AddComponent<SpriteRenderer>();
+		Box(tip, 1, 1).isTrigger = true;
+		Obj("OX", tip).AddComponent<SpriteRenderer>();
+		var move = Disabled<catchPen_move>(tip);
+		var hit = Disabled<catchPen_destory>(tip);
+		hit.gui = gui;
+		hit.freeze = move;
+		hit.inkk = ink;
+		(hit.freezing, hit.catching, hit.normal, hit.O, hit.X, hit.none) =
+			(Art("freezing"), Art("catching"), Art("normal"), Art("O"), Art("X"), Art("none"));
+	}
 }

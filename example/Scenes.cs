@@ -14,6 +14,7 @@ static partial class Scenes
 		["SodaRocket_Main"] = SodaRocket,
 		["Balloon_Main"] = Balloon,
 		["Containers_Main"] = Containers,
+		["CatchPen_Main"] = CatchPen,
 	};
 
 	public static void Register()
