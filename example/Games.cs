@@ -190,4 +190,17 @@ static partial class Scenes
 		(hit.freezing, hit.catching, hit.normal, hit.O, hit.X, hit.none) =
 			(Art("freezing"), Art("catching"), Art("normal"), Art("O"), Art("X"), Art("none"));
 	}
+
+	/// <summary>The board's cells are at x and y -1..1 in front of the camera.</summary>
+	static void Puzzle()
+	{
+		MainCamera(5);
+		var canvas = Obj("Canvas");
+		Label("timer.text", canvas);
+		var game = ReadyGo<Puzzle_GameController>(canvas);
+		game.textures = new[] { new Texture2D { name = "picture" } };
+		game.quadPrefab = Prefab("tile");
+		game.quadPrefab.AddComponent<Renderer>();
+		game.quadPrefab.AddComponent<BoxCollider>();
+	}
 }

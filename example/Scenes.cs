@@ -15,6 +15,7 @@ static partial class Scenes
 		["Balloon_Main"] = Balloon,
 		["Containers_Main"] = Containers,
 		["CatchPen_Main"] = CatchPen,
+		["Puzzle_Main"] = Puzzle,
 	};
 
 	public static void Register()

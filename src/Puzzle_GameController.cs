@@ -189,11 +189,13 @@ public class Puzzle_GameController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Places the 8 tiles in distinct random cells, records the layout, then checks its parity.
+	/// Clears the slots, places the 8 tiles in distinct random cells, records the layout, then checks
+	/// its parity.
 	/// </summary>
 	void ShuffleQuads(){
 		print ("here");
 		List<Vector2> checkList = new List<Vector2>();
+		shuffledTileIndexes = new int[9];
 		
 		foreach (Transform t in quads) {
 			Vector2 randomPos;
@@ -215,8 +217,9 @@ public class Puzzle_GameController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Counts pairs that are out of order across all 9 slots. An odd count triggers another full
-	/// shuffle, recursively, until the count is even.
+	/// Counts pairs of tiles that are out of order across the 9 slots, leaving out the empty cell's
+	/// 0. An odd count cannot be solved and triggers another full shuffle, recursively, until the
+	/// count is even.
 	/// </summary>
 	void GetInversions(){
 		int inv = 0;
@@ -224,7 +227,7 @@ public class Puzzle_GameController : MonoBehaviour {
 			
 			for (int j=i+1; j < shuffledTileIndexes.Length; j++){
 
-				if(shuffledTileIndexes[j]<shuffledTileIndexes[i]){
+				if(shuffledTileIndexes[j]!=0 && shuffledTileIndexes[j]<shuffledTileIndexes[i]){
 
 					inv++;
 				}
