@@ -203,4 +203,54 @@ static partial class Scenes
 		game.quadPrefab.AddComponent<Renderer>();
 		game.quadPrefab.AddComponent<BoxCollider>();
 	}
+
+	static GameObject Figure(string name, string tag, params string[] parts)
+	{
+		var g = Prefab(name);
+		g.tag = tag;
+		g.AddComponent<SpriteRenderer>().sprite = Art(name);
+		Box(g, 1, 1);
+		var move = g.AddComponent<catchGuys_Guys_move>();
+		(move.eyes1, move.eyes2, move.mouth, move.otherFace, move.sorry, move.die) =
+			(Art("eyes1"), Art("eyes2"), Art("mouth"), Art("otherFace"), Art("sorry"), Art("die"));
+		foreach (var part in parts)
+		{
+			var child = Obj(part, g);
+			child.AddComponent<SpriteRenderer>().sprite = Art(part);
+			child.SetActive(part != "star" && part != "gomenasai");
+		}
+		return g;
+	}
+
+	/// <summary>Landscape, as CatchPen. The weapon stands low and large, so that a thrown stone
+	/// passes every floor (y -16.8 to 14.6) before its local y passes 2.5.</summary>
+	static void CatchGuy()
+	{
+		MainCamera(54);
+		var canvas = Obj("Canvas");
+		var (holder, gui) = Holder<catchGuys_GUI>();
+		var appear = Disabled<catchGuys_guysAppear>(holder);
+		appear.bad = Figure("bad", "enermy", "eyes", "mayuge", "mouth", "star", "gomenasai");
+		appear.good = Figure("good", "deductPT");
+		gui.img = Hearts(canvas);
+		gui.heart = Art("heart");
+		gui.fin = Picture("fin", canvas, -20);
+		gui.scorePic = Picture("scorePic", canvas);
+		gui.ss = Label("Score", canvas);
+		gui.rank = Label("Rank", canvas);
+		gui.ready = Picture("ready", canvas, 0, 20);
+		gui.ok = Picture("ok", canvas, 0, 20);
+		var weapon = Obj("weapon", null, 0, -52);
+		weapon.transform.localScale = new Vector3(28, 28, 1);
+		var click = Disabled<catchGuys_click>(weapon);
+		click.gui = gui;
+		(click.ready, click.normal) = (Art("ready"), Art("normal"));
+		Obj("tool", weapon).AddComponent<SpriteRenderer>().sprite = Art("tool");
+		var stone = Obj("stone", weapon, 0, 1.04f);
+		stone.tag = "item";
+		stone.AddComponent<SpriteRenderer>().sprite = Art("stone");
+		click.source = Prefab("stone");
+		click.source.tag = "item";
+		click.source.AddComponent<SpriteRenderer>().sprite = Art("stone");
+	}
 }

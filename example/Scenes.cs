@@ -16,6 +16,7 @@ static partial class Scenes
 		["Containers_Main"] = Containers,
 		["CatchPen_Main"] = CatchPen,
 		["Puzzle_Main"] = Puzzle,
+		["CatchGuy_Main"] = CatchGuy,
 	};
 
 	public static void Register()
