@@ -253,4 +253,51 @@ static partial class Scenes
 		click.source.tag = "item";
 		click.source.AddComponent<SpriteRenderer>().sprite = Art("stone");
 	}
+
+	static GameObject Tagged(GameObject g, string tag, float scale)
+	{
+		g.tag = tag;
+		g.transform.localScale = new Vector3(scale, scale, 1);
+		g.AddComponent<SpriteRenderer>().sprite = Art(g.name);
+		return g;
+	}
+
+	/// <summary>Landscape: the camera shows 80 units each side of the climber and 45 up and down,
+	/// from the start line at y -86. Four holds zigzag above the climber.</summary>
+	static void ClimbWall()
+	{
+		var camera = MainCamera(45, null, 0, -86.3f);
+		var canvas = Obj("Canvas");
+		var (holder, gui) = Holder<climbWall_GUI>();
+		gui.img = Hearts(canvas);
+		gui.fin = Picture("fin", canvas, -200, -86);
+		gui.scorePic = Picture("scorePic", canvas);
+		gui.ss = Label("Score", canvas);
+		gui.rank = Label("Rank", canvas);
+		gui.ready = Picture("ready", canvas, 0, 20);
+		gui.ok = Picture("ok", canvas, 0, 20);
+		Btn("Left", canvas, () => { });
+		Btn("Right", canvas, () => { });
+		var guy = Tagged(Obj("guy", null, 0, -80), "Player", 8);
+		Box(guy, 1, 1).isTrigger = true;
+		Tagged(Obj("color", guy), "Untagged", 1).SetActive(false);
+		var move = Disabled<climbWall_guy_move>(guy);
+		move.water = Tagged(Prefab("water"), "deductPT", 6);
+		Box(move.water, 1, 1);
+		move.waters = Stages("water", 5);
+		move.arrow = Tagged(Obj("arrow", canvas), "Untagged", 1);
+		foreach (var (x, y) in new[] { (-30, -70), (30, -55), (-30, -40), (30, -25) })
+			Tagged(Obj("hold", null, x, y), "climbPoint", 3);
+		var wall = Disabled<climbWall_add_remove_block>(camera.gameObject);
+		wall.target = guy;
+		wall.gui = gui;
+		wall.origenal = Tagged(Prefab("block"), "block", 10);
+		Tagged(Obj("block", null, 0, -86), "block", 10);
+		var shot = Disabled<climbWall_bullet_shot>(holder);
+		shot.target = guy;
+		shot.bottle = Tagged(Prefab("bottle"), "item", 1);
+		Box(shot.bottle, 1, 1);
+		shot.bottle.AddComponent<climbWall_bottle_drop>();
+		Disabled<climbWall_mimiWalk>(holder).mimi = Tagged(Prefab("mimi"), "mimi", 5);
+	}
 }

@@ -68,6 +68,7 @@ public class Host
 						var button = Engine.objects.Where(g => g.name == name && g.activeInHierarchy)
 							.Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
 						if (button == null) screen.WriteLine("no button " + name);
+						else if (!button.enabled) screen.WriteLine("button " + name + " is off");
 						else button.onClick.Invoke();
 					};
 					break;

@@ -15,6 +15,7 @@ static partial class Scenes
 		["Balloon_Main"] = Balloon,
 		["Containers_Main"] = Containers,
 		["CatchPen_Main"] = CatchPen,
+		["ClimbWall_Main"] = ClimbWall,
 		["Puzzle_Main"] = Puzzle,
 		["CatchGuy_Main"] = CatchGuy,
 	};
