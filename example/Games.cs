@@ -138,8 +138,12 @@ static partial class Scenes
 		deathzone.gc = game;
 	}
 
-	static Image[] Hearts(GameObject canvas) =>
-		Enumerable.Range(0, 3).Select(i => Picture("heart" + i, canvas, -30 + 5 * i, 20)).ToArray();
+	/// <summary>What the GUI scripts of CatchPen, ClimbWall and CatchGuy share: three hearts, the
+	/// fin panel (it slides in to x 0, or to the camera's x), the score, the rank and the banners.</summary>
+	static (Image[], Image, Image, Text, Text, Image, Image) Panel(GameObject canvas, float finX = -20, float finY = 0) =>
+		(Enumerable.Range(0, 3).Select(i => Picture("heart" + i, canvas, -30 + 5 * i, 20)).ToArray(),
+		Picture("fin", canvas, finX, finY), Picture("scorePic", canvas), Label("Score", canvas), Label("Rank", canvas),
+		Picture("ready", canvas, 0, 20), Picture("ok", canvas, 0, 20));
 
 	/// <summary>A prefab that falls under gravity, with a 1×1 box and a placeholder sprite.</summary>
 	static GameObject Falling(string name)
@@ -163,15 +167,9 @@ static partial class Scenes
 		drop.freeze = Falling("catchPen_ice");
 		drop.slow = Falling("catchPen_take");
 		drop.ink = Falling("catchPen_pen");
-		gui.img = Hearts(canvas);
+		(gui.img, gui.fin, gui.scorePic, gui.ss, gui.rank, gui.ready, gui.ok) = Panel(canvas);
 		gui.heart = Art("heart");
-		gui.fin = Picture("fin", canvas, -20);
-		gui.scorePic = Picture("scorePic", canvas);
-		gui.ss = Label("Score", canvas);
 		gui.countTime = Label("Time", canvas);
-		gui.rank = Label("Rank", canvas);
-		gui.ready = Picture("ready", canvas, 0, 20);
-		gui.ok = Picture("ok", canvas, 0, 20);
 		Obj("hand").AddComponent<SpriteRenderer>().sprite = Art("hand");
 		var ink = Obj("ink");
 		ink.AddComponent<SpriteRenderer>().sprite = Art("ink");
@@ -232,14 +230,8 @@ static partial class Scenes
 		var appear = Disabled<catchGuys_guysAppear>(holder);
 		appear.bad = Figure("bad", "enermy", "eyes", "mayuge", "mouth", "star", "gomenasai");
 		appear.good = Figure("good", "deductPT");
-		gui.img = Hearts(canvas);
+		(gui.img, gui.fin, gui.scorePic, gui.ss, gui.rank, gui.ready, gui.ok) = Panel(canvas);
 		gui.heart = Art("heart");
-		gui.fin = Picture("fin", canvas, -20);
-		gui.scorePic = Picture("scorePic", canvas);
-		gui.ss = Label("Score", canvas);
-		gui.rank = Label("Rank", canvas);
-		gui.ready = Picture("ready", canvas, 0, 20);
-		gui.ok = Picture("ok", canvas, 0, 20);
 		var weapon = Obj("weapon", null, 0, -52);
 		weapon.transform.localScale = new Vector3(28, 28, 1);
 		var click = Disabled<catchGuys_click>(weapon);
@@ -269,13 +261,7 @@ static partial class Scenes
 		var camera = MainCamera(45, null, 0, -86.3f);
 		var canvas = Obj("Canvas");
 		var (holder, gui) = Holder<climbWall_GUI>();
-		gui.img = Hearts(canvas);
-		gui.fin = Picture("fin", canvas, -200, -86);
-		gui.scorePic = Picture("scorePic", canvas);
-		gui.ss = Label("Score", canvas);
-		gui.rank = Label("Rank", canvas);
-		gui.ready = Picture("ready", canvas, 0, 20);
-		gui.ok = Picture("ok", canvas, 0, 20);
+		(gui.img, gui.fin, gui.scorePic, gui.ss, gui.rank, gui.ready, gui.ok) = Panel(canvas, -200, -86);
 		Btn("Left", canvas, () => { });
 		Btn("Right", canvas, () => { });
 		var guy = Tagged(Obj("guy", null, 0, -80), "Player", 8);
