@@ -66,7 +66,7 @@ namespace UnityEngine
 		{
 			if (value is Object o && map.TryGetValue(o, out var copy)) return copy;
 			if (value is Events.UnityEvent) return new Events.UnityEvent();
-			if (value is Array a && !(value is string))
+			if (value is Array a)
 			{
 				var b = (Array)a.Clone();
 				for (int i = 0; i < b.Length; i++) b.SetValue(Remap(b.GetValue(i), map), i);
