@@ -72,14 +72,19 @@ namespace UnityEngine
 					g.transform.position += (Vector3)(b.velocity * dt);
 				}
 			var cols = Colliders();
+			var boxes = cols.Select(c => c.Bounds()).ToList();
 			var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
 					BoxCollider2D a = cols[i], b = cols[j];
-					if (a.gameObject == b.gameObject || !Overlap(a.Bounds(), b.Bounds())) continue;
+					if (a.gameObject == b.gameObject || !Overlap(boxes[i], boxes[j])) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (!trigger) Rest(a, b);
+					if (!trigger)
+					{
+						Rest(a, b, boxes[i], boxes[j]);
+						(boxes[i], boxes[j]) = (a.Bounds(), b.Bounds());
+					}
 					now.Add((a, b));
 					if (touching.Contains((a, b))) continue;
 					if (trigger)
@@ -97,13 +102,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>The higher box, if it has a body that is not rising, is set on the lower one's top.</summary>
-		static void Rest(BoxCollider2D a, BoxCollider2D b)
+		static void Rest(BoxCollider2D a, BoxCollider2D b, (Vector2 min, Vector2 max) ba, (Vector2 min, Vector2 max) bb)
 		{
-			var (ba, bb) = (a.Bounds(), b.Bounds());
-			var (top, low, lowBox) = ba.min.y + ba.max.y > bb.min.y + bb.max.y ? (a, b, bb) : (b, a, ba);
+			var (top, topBox, lowBox) = ba.min.y + ba.max.y > bb.min.y + bb.max.y ? (a, ba, bb) : (b, bb, ba);
 			var body = top.GetComponent<Rigidbody2D>();
 			if (body == null || body.velocity.y > 0) return;
-			top.transform.position += new Vector3(0, lowBox.max.y - top.Bounds().min.y - Skin, 0);
+			top.transform.position += new Vector3(0, lowBox.max.y - topBox.min.y - Skin, 0);
 			body.velocity = Vector2.zero;
 		}
 
