@@ -71,7 +71,7 @@ namespace UnityEngine
 			loadedLevel = index;
 			building = true;
 			try { scenes[index].build(); } finally { building = false; }
-			foreach (var g in objects.ToList()) Awaken(g);
+			foreach (var g in objects.Where(g => (object)g.transform.parent == null).ToList()) Awaken(g);
 			foreach (var g in survivors) Broadcast(g, "OnLevelWasLoaded", index);
 			SceneLoaded?.Invoke(scenes[index].name);
 		}
