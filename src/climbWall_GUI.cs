@@ -42,8 +42,7 @@ public class climbWall_GUI : MonoBehaviour {
 			
 			rank.text = "Rank: " + ScoreTable.GetMark(ScoreTable.Minigame.climbWall, score+"");
 			
-			// The unlock check uses raw camera y rather than `score`.
-			if(ScoreTable.GetMark(ScoreTable.Minigame.climbWall, Camera.main.transform.position.y+"") != "F" &&
+			if(ScoreTable.GetMark(ScoreTable.Minigame.climbWall, score+"") != "F" &&
 			   PlayerPrefs.GetInt("UnlockedFloors") < floorNumber) {
 				PlayerPrefs.SetInt("UnlockedFloors", floorNumber);
 			}

@@ -59,9 +59,9 @@ public class climbWall_add_remove_block : MonoBehaviour {
 		
 		Camera.main.backgroundColor = g.Evaluate(oripos);
 		if(gui.end == false) {
-			// Since size/2 is positive this test is never true, so the camera always drifts up 0.1
-			// per frame.
-			if(target.transform.position.y > Camera.main.orthographicSize/2 + target.transform.position.y){
+			// Once the climber is more than half a size above the camera's centre the camera follows it;
+			// otherwise it drifts up 0.1 per frame.
+			if(target.transform.position.y > Camera.main.orthographicSize/2 + transform.position.y){
 				go = target.transform.position.y - Camera.main.orthographicSize/2;
 			}else{
 				go += 0.1f;

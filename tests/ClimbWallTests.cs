@@ -29,6 +29,23 @@ public class ClimbWallTests
 	}
 
 	[Fact]
+	public void TheCameraFollowsAClimbAndAScoreOver100OpensFloor7()
+	{
+		Start("ClimbWall_Main", ("UnlockedFloors", 5));
+		Do("wait 4.1", "tilt 0.5 0 0");
+		var camera = Camera.main.transform;
+		for (int i = 0; i < 60 && camera.position.y + 86 <= 100; i++)
+		{
+			Do("press Right", "press Left");
+			Assert.True(Guy.position.y <= camera.position.y + Camera.main.orthographicSize);
+		}
+		Do("wait 15");
+		Assert.InRange(int.Parse(Text("Canvas/Score")), 101, 186);
+		Assert.Equal("Rank: E", Text("Canvas/Rank"));
+		Assert.Equal(6, Pref("UnlockedFloors"));
+	}
+
+	[Fact]
 	public void ARunLeftAloneEndsWithAScoreAndARank()
 	{
 		Start("ClimbWall_Main", ("UnlockedFloors", 5));
