@@ -99,12 +99,20 @@ public class Host
 				foreach (var text in g.GetComponents<Text>()) screen.WriteLine(PathOf(g.transform) + ": " + text.text);
 			return;
 		}
+		if (path == "/")
+		{
+			foreach (var g in Engine.objects.Where(g => (object)g.transform.parent == null && g.activeSelf)) Line(g.transform);
+			return;
+		}
 		var parent = GameObject.Find(path);
 		if (parent == null) { screen.WriteLine("nothing at " + path); return; }
-		foreach (Transform c in Enumerable.Range(0, parent.transform.childCount).Select(parent.transform.GetChild))
-		{
-			var sprite = c.GetComponent<SpriteRenderer>()?.sprite ?? c.GetComponent<Image>()?.sprite;
-			screen.WriteLine(c.name + " " + c.position + (sprite != null ? " " + sprite.name : ""));
-		}
+		foreach (Transform c in Enumerable.Range(0, parent.transform.childCount).Select(parent.transform.GetChild)) Line(c);
+	}
+
+	/// <summary>An object's name, world position and sprite (when it has one).</summary>
+	void Line(Transform c)
+	{
+		var sprite = c.GetComponent<SpriteRenderer>()?.sprite ?? c.GetComponent<Image>()?.sprite;
+		screen.WriteLine(c.name + " " + c.position + (sprite != null ? " " + sprite.name : ""));
 	}
 }

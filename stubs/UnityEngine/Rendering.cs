@@ -82,7 +82,7 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public float volume { get; set; } = 1;
 		internal bool playing;
-		public void Play() => playing = true;
+		public void Play() { playing = true; Debug.Log("(plays " + clip?.name + ")"); }
 		public void Stop() => playing = false;
 
 		/// <summary>The playing clip's samples times the volume; zeros when stopped or muted. A
