@@ -57,7 +57,7 @@ public class Puzzle_GameController : MonoBehaviour {
 
 	void MovePiece(){
 
-		if (gameOver) {
+		if (gameOver || !canMove) {
 			return;
 		}
 
@@ -126,6 +126,11 @@ public class Puzzle_GameController : MonoBehaviour {
 				StartCoroutine(AnimatePiece(selectedQuad.gameObject,Vector3.down));
 				}
 			}
+		}
+
+		// A release ends the drag, so a later pointer move is no swipe.
+		if (Input.GetMouseButtonUp (0)) {
+			startTouchPos = null;
 		}
 
 	}

@@ -106,4 +106,20 @@ public class PuzzleTests
 		Drag(new[] { 0, 3, 6 }.First(s => board[s] != 0), Vector3.down);
 		Assert.Equal(Key(board), Key(Board()));
 	}
+
+	[Fact]
+	public void ATapAfterAShortDragAndASecondDragWhileATileMovesMoveNothing()
+	{
+		Start("Puzzle_Main");
+		Do("wait 2.8");
+		var board = Board();
+		int empty = Array.IndexOf(board, 0);
+		int[] tiles = Neighbours(empty).ToArray();
+		Vector3 Past(int tile) => Cell(empty) + (Cell(empty) - Cell(tile)) * 0.3f;
+		Do($"drag {Screen(Cell(tiles[0]))} {Screen((Cell(tiles[0]) + Cell(empty)) / 2)}", $"tap {Screen(Past(tiles[0]))}", "wait 0.65");
+		Assert.Equal(Key(board), Key(Board()));
+		Do($"drag {Screen(Cell(tiles[0]))} {Screen(Past(tiles[0]))}", $"drag {Screen(Cell(tiles[1]))} {Screen(Past(tiles[1]))}", "wait 0.65");
+		(board[empty], board[tiles[0]]) = (board[tiles[0]], 0);
+		Assert.Equal(Key(board), Key(Board()));
+	}
 }

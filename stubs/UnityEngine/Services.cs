@@ -28,7 +28,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static bool mouseDown;
+		internal static bool mouseDown, mouseUp;
 		internal static readonly List<Touch> touches = new List<Touch>();
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; internal set; }
@@ -37,10 +37,12 @@ namespace UnityEngine
 		public static int touchCount => touches.Count;
 		public static Touch GetTouch(int index) => touches[index];
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
+		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
 		internal static void AddTouch(TouchPhase phase, float x, float y) =>
 			touches.Add(new Touch { phase = phase, position = new Vector2(x, y) });
-		internal static void Clear() { mouseDown = false; touches.Clear(); keys.Clear(); }
+		/// <summary>A button pressed in this frame is let go in the next.</summary>
+		internal static void Clear() { mouseUp = mouseDown; mouseDown = false; touches.Clear(); keys.Clear(); }
 	}
 
 	public static class Screen
