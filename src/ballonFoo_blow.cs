@@ -122,10 +122,9 @@ public class ballonFoo_blow : MonoBehaviour
         // upward.
         if (one)
         {
-            if (transform.localScale.z > 1)
+            if (transform.localScale.z > 1 && !playing)
             {
                 playing = true;
-                // iTween tweens are started again on every frame this stays true.
                 iTween.MoveBy(gameObject, iTween.Hash("y", (Camera.main.orthographicSize / 2) + 10, "time", 2));
                 iTween.MoveBy(basic.gameObject, iTween.Hash("y", (Camera.main.orthographicSize / 2) + 10, "time", 2));
                 Music_Controller._instance.PlaySound("Good");

@@ -1,19 +1,20 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 
 [RequireComponent(typeof(AudioSource))]
  public class ballonFoo_getVol :MonoBehaviour
 {
         public float vol;
-        void Start()
+        IEnumerator Start()
         {
             // Records in a 10 second looping buffer at 44.1 kHz and plays it back so GetOutputData
             // can read it.
             GetComponent<AudioSource>().clip = Microphone.Start(null, true, 10, 44100);
             GetComponent<AudioSource>().loop = true;
             GetComponent<AudioSource>().mute = false;
-            // Busy-waits on the main thread until the microphone has written its first sample.
-            while (!(Microphone.GetPosition(string.Empty) > 0)) { }
+            // Waits a frame at a time until the microphone has written its first sample.
+            while (!(Microphone.GetPosition(string.Empty) > 0)) yield return null;
             GetComponent<AudioSource>().Play();
         }
         void Update()

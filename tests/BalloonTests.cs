@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -10,8 +12,13 @@ public class BalloonTests
 		Start("Balloon_Main", ("UnlockedFloors", 2));
 		Do("wait 4.1");
 		Assert.Equal("0:15", Text("Canvas/Time"));
+		TextWriter err = Console.Error, log = new StringWriter();
+		Console.SetError(log);
 		Do("mic 0.5", "wait 15");
+		Console.SetError(err);
 		var gui = GameObject.Find("GameObject").GetComponent<ballonFoo_GUI>();
+		// One success sound a balloon that floats away; the last one may still be rising.
+		Assert.InRange(log.ToString().Split("(plays Good)").Length - 1, gui.ballNum, gui.ballNum + 1);
 		Assert.Equal("0:00", Text("Canvas/Time"));
 		Assert.True(gui.ballNum >= 5);
 		Assert.Equal(gui.ballNum, GameObject.Find("Canvas/panel").transform.childCount);
