@@ -34,10 +34,10 @@ public class catchGuys_guysAppear : MonoBehaviour
     {
 
         
-        // Every five spawns the delay shrinks by 0.1 seconds, with no lower limit.
+        // Every five spawns the delay shrinks by 0.1 seconds, down to 0.1 seconds.
         if(guyNum > indexNum)
         {
-            fireRate -= 0.1f;
+            fireRate = Mathf.Max(fireRate - 0.1f, 0.1f);
             indexNum += 5;
              
         }

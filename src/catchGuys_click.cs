@@ -70,6 +70,7 @@ public class catchGuys_click : MonoBehaviour
         if (stone.transform.localPosition.y > 2.5f)
         {
             remake();
+            return;
         }
 
         RaycastHit2D hit = Physics2D.Raycast(stone.transform.position, Vector2.zero);

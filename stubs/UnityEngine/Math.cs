@@ -149,6 +149,7 @@ namespace UnityEngine
 	{
 		public static float Abs(float f) => Math.Abs(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
+		public static float Max(float a, float b) => Math.Max(a, b);
 		internal static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
 	}
 
