@@ -20,8 +20,6 @@ public class catchPen_PenDrop : MonoBehaviour {
     // Use this for initialization
     void Start () {
         num = 0;
-        // InvokeRepeating reads fireRate once here, so later changes to fireRate do not change the
-        // spawn rate.
         InvokeRepeating("addPen", 0f, fireRate);
     }
 	
@@ -31,6 +29,9 @@ public class catchPen_PenDrop : MonoBehaviour {
         {
             fireRate -= 0.02f;
             n += 1;
+            // InvokeRepeating reads the rate once, so it is started again with the new one.
+            CancelInvoke("addPen");
+            InvokeRepeating("addPen", fireRate, fireRate);
 
         }
 	}
