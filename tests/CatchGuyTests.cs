@@ -10,8 +10,8 @@ public class CatchGuyTests
 	static catchGuys_GUI Gui => GameObject.Find("GameObject").GetComponent<catchGuys_GUI>();
 	static GameObject[] Figures => GameObject.FindGameObjectsWithTag("enermy").Concat(GameObject.FindGameObjectsWithTag("deductPT")).ToArray();
 
-	/// <summary>Waits for an enermy that has just risen to its floor with no figure below it in
-	/// its column, then moves the thrower under it, readies and throws.</summary>
+	/// <summary>Waits for an enermy that has just risen to its floor with no other figure in its
+	/// column at its height or below, then moves the thrower under it, readies and throws.</summary>
 	static bool ThrowAtRisenEnermy()
 	{
 		var last = new Dictionary<GameObject, float>();
@@ -21,7 +21,7 @@ public class CatchGuyTests
 			{
 				Vector3 p = g.transform.position;
 				bool risen = last.TryGetValue(g, out float y) && y == p.y && p.y > -30;
-				if (risen && !Figures.Any(f => f != g && Math.Abs(f.transform.position.x - p.x) < 12 && f.transform.position.y < p.y))
+				if (risen && !Figures.Any(f => f != g && Math.Abs(f.transform.position.x - p.x) < 12 && f.transform.position.y <= p.y))
 				{
 					string at = $"{(p.x / 96 + 1) * 960} 100";
 					Do("touch moved " + at, "touch stationary " + at, "touch ended " + at, "wait 2");
