@@ -210,7 +210,7 @@ public class Puzzle_GameController : MonoBehaviour {
 				// giving 9 cells for 8 tiles.
 				randomPos = new Vector2 (Random.Range (-1, 2),Random.Range (-1,2));
 			} while (checkList.Contains (randomPos));
-			t.position =(Vector3)randomPos;
+			t.position =randomPos;
 			checkList.Add (randomPos);
 			print ((int)(randomPos.x+1)*rowNumber+(int)(randomPos.y+1));
 			// Cell index is (x+1)*3 + (y+1); the stored value is the tile's name digit plus 1,
@@ -252,7 +252,7 @@ public class Puzzle_GameController : MonoBehaviour {
 	void CheckWinState(){
 		for (int i = 0; i < 8; i++) {
 
-			Vector2 spriteIndex = (Vector2) quads[i].localPosition;
+			Vector2 spriteIndex = quads[i].localPosition;
 
 			if(((spriteIndex.x+1)*3 +(spriteIndex.y+1)) != int.Parse(quads[i].name.Substring(quads[i].name.Length-1))){
 				print("there is pieces out of place...");

@@ -87,7 +87,7 @@ public class SodaRocket_GameController : MonoBehaviour {
 			yield return new WaitForSeconds(0.06f);
 
 			peaks--;
-			can.GetComponent<Rigidbody2D>().AddForce(Vector2.up * (float)peaks / 1.0f);
+			can.GetComponent<Rigidbody2D>().AddForce(Vector2.up * peaks);
 
 			print(peaks);
 			print(can.GetComponent<Rigidbody2D>().velocity);

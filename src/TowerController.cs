@@ -47,7 +47,7 @@ public class TowerController : MonoBehaviour {
 			unlockedFloors = PlayerPrefs.GetInt("UnlockedFloors")+1;
 		}
 		for (int i=1; i<=floors; i++) {
-			GameObject floor = Instantiate(btnFloorPrefab) as GameObject;
+			GameObject floor = Instantiate(btnFloorPrefab);
 			floor.transform.SetParent(floorsParent);
 			// SetParent keeps world scale, so local scale is reset to keep buttons at prefab size.
 			floor.transform.localScale = Vector3.one;

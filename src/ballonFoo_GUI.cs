@@ -59,7 +59,7 @@ public class ballonFoo_GUI : MonoBehaviour {
 			newball.GetComponent<RectTransform>().anchorMax =new Vector2(1,1);
 			int posx = -35;
 			// Icons stack 15 units apart from the top-right anchor; ballNum 3 sits at (-35, -70).
-			int posy = -40 + (-15 *(int)(ballNum-1));
+			int posy = -40 + (-15 *(ballNum-1));
 			
 			newball.GetComponent<RectTransform>().anchoredPosition =new Vector2(posx,posy);
 			newball.SetActive(true);
@@ -106,7 +106,7 @@ public class ballonFoo_GUI : MonoBehaviour {
 		Destroy(ok.gameObject);
 
 		foreach( var script in scriptComponents ) {
-			if( (Object)script == (Object)this ) {continue;}
+			if( script == this ) {continue;}
 			script.enabled = true;
 		}
 		blow.enabled = true;

@@ -20,8 +20,8 @@ public class ballonFoo_blow : MonoBehaviour
     void Start()
     {
         GameObject cam = GameObject.Find("GameObject");
-        gui = cam.GetComponent(typeof(ballonFoo_GUI)) as ballonFoo_GUI;
-        volume = cam.GetComponent(typeof(ballonFoo_getVol)) as ballonFoo_getVol;
+        gui = cam.GetComponent<ballonFoo_GUI>();
+        volume = cam.GetComponent<ballonFoo_getVol>();
 
         basic = GameObject.Find("base").transform;
         transform.position = new Vector3(0.224f, -3.994f, 0);

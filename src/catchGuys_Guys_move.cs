@@ -24,8 +24,8 @@ public class catchGuys_Guys_move : MonoBehaviour
     void Start()
     {
         GameObject cam = GameObject.Find("GameObject");
-        gui = cam.GetComponent(typeof(catchGuys_GUI)) as catchGuys_GUI;
-        ga = cam.GetComponent(typeof(catchGuys_guysAppear)) as catchGuys_guysAppear;
+        gui = cam.GetComponent<catchGuys_GUI>();
+        ga = cam.GetComponent<catchGuys_guysAppear>();
         transform.GetComponent<SpriteRenderer>().color = Color.clear;
 
         if (gameObject.tag == "enermy")

@@ -85,7 +85,7 @@ public class catchGuys_click : MonoBehaviour
             if (hit.transform.gameObject.tag == "deductPT")
             {
                 
-                catchGuys_Guys_move move = (catchGuys_Guys_move)hit.transform.gameObject.GetComponent(typeof(catchGuys_Guys_move));
+                catchGuys_Guys_move move = hit.transform.GetComponent<catchGuys_Guys_move>();
 
                 move.hit = true;
                 Destroy(hit.collider.gameObject, 2f);
@@ -101,7 +101,7 @@ public class catchGuys_click : MonoBehaviour
             else
             {
                 gui.score += 1;
-                catchGuys_Guys_move move = (catchGuys_Guys_move)hit.transform.gameObject.GetComponent(typeof(catchGuys_Guys_move));
+                catchGuys_Guys_move move = hit.transform.GetComponent<catchGuys_Guys_move>();
 
                 move.hit = true;
                 Destroy(hit.collider.gameObject, 2f);

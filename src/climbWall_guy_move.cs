@@ -32,7 +32,7 @@ public class climbWall_guy_move : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameObject gameObject = GameObject.Find ("GameObject");
-		gui = (climbWall_GUI)gameObject.GetComponent (typeof(climbWall_GUI));
+		gui = gameObject.GetComponent<climbWall_GUI>();
 		leftButton = GameObject.Find ("Left").GetComponent<Button>();
 		rightButton = GameObject.Find ("Right").GetComponent<Button>();
 		leftButton.onClick.AddListener(tapleft);
