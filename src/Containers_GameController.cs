@@ -61,8 +61,7 @@ public class Containers_GameController : MonoBehaviour {
 		// following the crane.
 		currentContainer.transform.SetParent (null);
 
-		Rigidbody2D cRb = currentContainer.GetComponent<Rigidbody2D>();
-		cRb.gravityScale = 1.0f;
+		currentContainer.GetComponent<Rigidbody2D>().gravityScale = 1.0f;
 
 		Invoke("CreateContainer",1.0f);
 		StartCoroutine("Cooldown");

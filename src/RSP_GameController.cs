@@ -163,8 +163,7 @@ public class RSP_GameController : MonoBehaviour {
 	IEnumerator Loose(){
 		Music_Controller._instance.PlaySound("Bad");
 		GameObject cross = new GameObject ();
-		SpriteRenderer cSr = cross.AddComponent<SpriteRenderer>();
-		cSr.sprite = xSprite;
+		cross.AddComponent<SpriteRenderer>().sprite = xSprite;
 		wait = true;
 		
 		yield return new WaitForSeconds (2.5F);
@@ -186,8 +185,7 @@ public class RSP_GameController : MonoBehaviour {
 		Music_Controller._instance.PlaySound("Good");
 
 		GameObject circle = new GameObject ();
-		SpriteRenderer cSr = circle.AddComponent<SpriteRenderer>();
-		cSr.sprite = oSprite;
+		circle.AddComponent<SpriteRenderer>().sprite = oSprite;
 		wait = true;
 		StartCoroutine ("CheckWin");
 		yield return new WaitForSeconds (0.2F);

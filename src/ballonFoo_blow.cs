@@ -39,8 +39,7 @@ public class ballonFoo_blow : MonoBehaviour
         // five sprites.
         GetComponent<SpriteRenderer>().sprite = blowStage[stageNow];
 
-        GameObject dot1 = transform.FindChild("dot").gameObject;
-        dot1.GetComponent<SpriteRenderer>().sprite = dotStage[stageNow];
+        transform.FindChild("dot").GetComponent<SpriteRenderer>().sprite = dotStage[stageNow];
    
         // vol is the averaged sample magnitude times 100, so 20 means an average absolute sample
         // of 0.2.

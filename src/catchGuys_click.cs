@@ -85,9 +85,7 @@ public class catchGuys_click : MonoBehaviour
             if (hit.transform.gameObject.tag == "deductPT")
             {
                 
-                catchGuys_Guys_move move = hit.transform.GetComponent<catchGuys_Guys_move>();
-
-                move.hit = true;
+                hit.transform.GetComponent<catchGuys_Guys_move>().hit = true;
                 Destroy(hit.collider.gameObject, 2f);
                 // The collider is disabled at once so the same figure cannot be hit again before
                 // it is destroyed.
@@ -101,9 +99,7 @@ public class catchGuys_click : MonoBehaviour
             else
             {
                 gui.score += 1;
-                catchGuys_Guys_move move = hit.transform.GetComponent<catchGuys_Guys_move>();
-
-                move.hit = true;
+                hit.transform.GetComponent<catchGuys_Guys_move>().hit = true;
                 Destroy(hit.collider.gameObject, 2f);
                 hit.collider.gameObject.GetComponent<BoxCollider2D>().enabled = false;
 

@@ -31,8 +31,7 @@ public class climbWall_guy_move : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		GameObject gameObject = GameObject.Find ("GameObject");
-		gui = gameObject.GetComponent<climbWall_GUI>();
+		gui = GameObject.Find ("GameObject").GetComponent<climbWall_GUI>();
 		leftButton = GameObject.Find ("Left").GetComponent<Button>();
 		rightButton = GameObject.Find ("Right").GetComponent<Button>();
 		leftButton.onClick.AddListener(tapleft);
