@@ -151,7 +151,7 @@ public class Puzzle_GameController : MonoBehaviour {
 				}
 
 				GameObject go = Instantiate (quadPrefab);
-				go.name = "Sprite_" + (row*3-col);
+				go.name = "Sprite_" + (row*rowNumber-col);
 				go.transform.position = (new Vector3 (row, -col, 0))-Vector3.right;
 				go.transform.SetParent (parentGo.transform);
 
@@ -250,13 +250,13 @@ public class Puzzle_GameController : MonoBehaviour {
 	/// (0, 1): (0+1)*3 + (1+1) = 5. The empty cell is never checked.
 	/// </summary>
 	void CheckWinState(){
-		for (int i = 0; i < 8; i++) {
+		for (int i = 0; i < quads.Count; i++) {
 
 			Vector2 spriteIndex = quads[i].localPosition;
 
-			if(((spriteIndex.x+1)*3 +(spriteIndex.y+1)) != int.Parse(quads[i].name.Substring(quads[i].name.Length-1))){
+			if(((spriteIndex.x+1)*rowNumber +(spriteIndex.y+1)) != int.Parse(quads[i].name.Substring(quads[i].name.Length-1))){
 				print("there is pieces out of place...");
-				print((spriteIndex.x+1)*3 +(spriteIndex.y+1) + "-" + quads[i].name);
+				print((spriteIndex.x+1)*rowNumber +(spriteIndex.y+1) + "-" + quads[i].name);
 
 				return;
 			}

@@ -11,7 +11,7 @@ public class ballonFoo_addBall : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	    if (gui.needAdd) {
-            Instantiate(produce, Vector3.zero, Quaternion.Euler(0, 0, 0));
+            Instantiate(produce, Vector3.zero, Quaternion.identity);
             // Clearing the request here makes each one spawn exactly one ball.
             gui.needAdd = false;
         }

@@ -32,7 +32,7 @@ using System.Collections;
                 a += Mathf.Abs(s);
             }
             // Mean absolute value of 256 output samples, between 0 and 1 for normalised audio.
-            return a / 256;
+            return a / data.Length;
         }
 
 }

@@ -53,7 +53,7 @@ public class catchGuys_click : MonoBehaviour
                 {
 
                     transform.FindChild("tool").GetComponent<SpriteRenderer>().sprite = normal;
-                    transform.FindChild("tool").localPosition = new Vector3(0 ,0 , 0);
+                    transform.FindChild("tool").localPosition = Vector3.zero;
                     stone.transform.localPosition = new Vector3(0f, 1.04f, 0);
                     iTween.ScaleTo(stone, iTween.Hash("scale", new Vector3(0.2f, 0.2f, 0.2f), "time", 2));
                     iTween.MoveTo(stone, iTween.Hash("y", 19, "time", 2));

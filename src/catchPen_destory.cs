@@ -98,7 +98,7 @@ public class catchPen_destory : MonoBehaviour {
 	}
 
 	IEnumerator printit(GameObject ink){
-		ink.transform.eulerAngles = new Vector3(0.0f, 0, 0.0f);
+		ink.transform.eulerAngles = Vector3.zero;
 		ink.SetActive(true);
 		yield return new WaitForSeconds(0f);
 		// The fade is set for 10 s but cut off after 5 s, so the ink is only about half faded when

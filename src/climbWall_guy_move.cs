@@ -108,7 +108,7 @@ public class climbWall_guy_move : MonoBehaviour {
 					leftc = false;	
 				}
 			}else{
-				transform.eulerAngles = new Vector3(0,0,0);
+				transform.eulerAngles = Vector3.zero;
 				movepoint(transform.position.y);
 				findNear();
 			}
@@ -128,7 +128,7 @@ public class climbWall_guy_move : MonoBehaviour {
 					leftc = false;	
 				}
 			}else{	
-				transform.eulerAngles = new Vector3(0,0,0);
+				transform.eulerAngles = Vector3.zero;
 				movepoint(transform.position.y);
 				findNear();
 			}
@@ -229,7 +229,7 @@ public class climbWall_guy_move : MonoBehaviour {
 
 	IEnumerator printit(GameObject ink,GameObject ori){
 
-		ink.transform.eulerAngles = new Vector3(0,0,0);
+		ink.transform.eulerAngles = Vector3.zero;
 		ink.SetActive(true);
 		yield return new WaitForSeconds(0f);
 		iTween.ColorTo (ink,iTween.Hash("color",Color.clear,"time",10f));		

@@ -21,7 +21,7 @@ public class climbWall_mimiWalk : MonoBehaviour {
 		if (Camera.main.transform.position.y > floor - 10) {
 			// Random.Range(1,10) is the int overload, giving 1 to 9.
 			for(int x = Random.Range(1,10) ; x>0; x--){
-			GameObject clone = Instantiate(mimi,new Vector3(Camera.main.transform.position.x + width,floor,0),Quaternion.Euler(0,0,0))as GameObject;	
+			GameObject clone = Instantiate(mimi,new Vector3(Camera.main.transform.position.x + width,floor,0),Quaternion.identity)as GameObject;	
 			iTween.MoveTo(clone,iTween.Hash("x",-79,"time",Random.Range(20,30)));
 			}
 			floor += 30;
