@@ -9,10 +9,10 @@ public class catchGuys_guysAppear : MonoBehaviour
     public GameObject bad;
     public GameObject good;
     GameObject clone;
-    GameObject origenal;
+    GameObject prefab;
     float posZ;
     float posX;
-    float index;
+    float roll;
     public float fireRate = 2.0f;
     float size;
     public int appPos;
@@ -87,22 +87,22 @@ public class catchGuys_guysAppear : MonoBehaviour
             }
 
             // The int overload gives 0..4, so about one spawn in five uses good.
-            index = Random.Range(0, 5);
-            if (index == 3)
+            roll = Random.Range(0, 5);
+            if (roll == 3)
             {
-                origenal = good;
+                prefab = good;
 
             }
 
             else
             {
-                origenal = bad;
+                prefab = bad;
             }
 
 
             // Figures start at y -100, below their floor, and rise in Guys_move.
             Vector3 clonePos = new Vector3(posX, -100f, posZ);
-            clone = Instantiate(origenal, clonePos, transform.rotation) as GameObject;
+            clone = Instantiate(prefab, clonePos, transform.rotation) as GameObject;
             clone.transform.localScale = new Vector3(size, size, 0);
 
             guyNum++;

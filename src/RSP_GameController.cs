@@ -80,7 +80,7 @@ public class RSP_GameController : MonoBehaviour {
 		// Child 0 is the lowest remaining piece, the one being played against.
 		if (stackParent.GetChild (0).name.Contains ("Rock")) {
 			
-			StartCoroutine("Loose");
+			StartCoroutine("Lose");
 		} else if(stackParent.GetChild (0).name.Contains ("Scissors")) {
 			
 			StartCoroutine("Draw");
@@ -105,7 +105,7 @@ public class RSP_GameController : MonoBehaviour {
 
 		if (stackParent.GetChild (0).name.Contains ("Scissors")) {
 			
-			StartCoroutine("Loose");
+			StartCoroutine("Lose");
 		} else if(stackParent.GetChild (0).name.Contains ("Paper")) {
 			
 			StartCoroutine("Draw");
@@ -129,7 +129,7 @@ public class RSP_GameController : MonoBehaviour {
 
 		if (stackParent.GetChild (0).name.Contains ("Paper")) {
 			
-			StartCoroutine("Loose");
+			StartCoroutine("Lose");
 		} else if(stackParent.GetChild (0).name.Contains ("Rock")) {
 			
 			StartCoroutine("Draw");
@@ -160,7 +160,7 @@ public class RSP_GameController : MonoBehaviour {
 	}
 
 
-	IEnumerator Loose(){
+	IEnumerator Lose(){
 		Music_Controller._instance.PlaySound("Bad");
 		GameObject cross = new GameObject ();
 		cross.AddComponent<SpriteRenderer>().sprite = xSprite;

@@ -13,15 +13,15 @@ public class ballonFoo_blow : MonoBehaviour
     private int stageNow;
     private float stamp;
     private float high;
-    private bool one;
+    private bool halfScaled;
     private bool playing;
     public Sprite[] blowStage = new Sprite[5];
     public Sprite[] dotStage = new Sprite[5];
     void Start()
     {
-        GameObject cam = GameObject.Find("GameObject");
-        gui = cam.GetComponent<ballonFoo_GUI>();
-        volume = cam.GetComponent<ballonFoo_getVol>();
+        GameObject controller = GameObject.Find("GameObject");
+        gui = controller.GetComponent<ballonFoo_GUI>();
+        volume = controller.GetComponent<ballonFoo_getVol>();
 
         basic = GameObject.Find("base").transform;
         transform.position = new Vector3(0.224f, -3.994f, 0);
@@ -92,14 +92,14 @@ public class ballonFoo_blow : MonoBehaviour
             }
 
           
-            // Stage 4 restarts from half scale once, guarded by one, then grows with loudness and
-            // frame time.
+            // Stage 4 restarts from half scale once, guarded by halfScaled, then grows with loudness
+            // and frame time.
             if (stageNow == 4)
             {
-                if (!one)
+                if (!halfScaled)
                 {
                     transform.localScale = Vector3.one / 2;
-                    one = true;
+                    halfScaled = true;
                 }
 
                 if (transform.localScale.z < 1)
@@ -119,7 +119,7 @@ public class ballonFoo_blow : MonoBehaviour
 
         // Passing scale 1 in stage 4 sets playing, which blocks deflation and launches the balloon
         // upward.
-        if (one)
+        if (halfScaled)
         {
             if (transform.localScale.z > 1 && !playing)
             {
@@ -141,7 +141,7 @@ public class ballonFoo_blow : MonoBehaviour
         {
             Destroy(gameObject);
             stageNow = 0;
-            one = false;
+            halfScaled = false;
             gui.needAdd = true;
             gui.ballcolor[gui.ballNum] = gameObject.GetComponent<SpriteRenderer>().color;
             // ballNum must stay below the length of gui.ballcolor or the next release indexes past
@@ -180,7 +180,7 @@ public class ballonFoo_blow : MonoBehaviour
                 
                 if (transform.localScale.y > 2.5f)
                 {
-                    one = false;
+                    halfScaled = false;
                     transform.localScale -= Vector3.one / 200;
                     transform.position = new Vector3(0, -3.715f + transform.localScale.y / 2.5f - 1.5f, 0);
                 }

@@ -23,9 +23,9 @@ public class catchGuys_Guys_move : MonoBehaviour
 
     void Start()
     {
-        GameObject cam = GameObject.Find("GameObject");
-        gui = cam.GetComponent<catchGuys_GUI>();
-        ga = cam.GetComponent<catchGuys_guysAppear>();
+        GameObject controller = GameObject.Find("GameObject");
+        gui = controller.GetComponent<catchGuys_GUI>();
+        ga = controller.GetComponent<catchGuys_guysAppear>();
         transform.GetComponent<SpriteRenderer>().color = Color.clear;
 
         if (gameObject.tag == "enermy")

@@ -16,7 +16,7 @@ public class catchPen_destory : MonoBehaviour {
 	public Sprite none;
 	public GameObject inkk;
 	private bool catched = false;
-	private float work;
+	private float catchTime;
 	private GameObject arm;
 	private float time = 0.25F;
 	// Use this for initialization
@@ -43,13 +43,13 @@ public class catchPen_destory : MonoBehaviour {
 			freeze.speed = 2;
 		}
 		else if(other.gameObject.name == "catchPen_pen(Clone)"){
-			StartCoroutine(printit(inkk));	
+			StartCoroutine(showInk(inkk));	
 			}
 		else{
 			Music_Controller._instance.PlaySound("Good");
 			catched = true;
 			StartCoroutine(OX(O));
-			work = Time.time;
+			catchTime = Time.time;
 			gui.score ++;
 				}
 		// Runs for every branch, so hazards are used up on contact as well.
@@ -75,7 +75,7 @@ public class catchPen_destory : MonoBehaviour {
 				}
 			}
 		// The catching pose lasts `time` (0.25 s) after the last catch.
-		if (catched == true && Time.time > work + time) {
+		if (catched == true && Time.time > catchTime + time) {
 			catched = false;
 		}
 	}
@@ -83,21 +83,21 @@ public class catchPen_destory : MonoBehaviour {
 	/// <summary>
 	/// Blinks the O/X child three times: three 0.25 s on and 0.25 s off steps, about 1.5 s in all.
 	/// </summary>
-	IEnumerator OX(Sprite oo){
-		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = oo;
+	IEnumerator OX(Sprite mark){
+		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = mark;
 		yield return new WaitForSeconds(0.25F);
 		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = none;
 		yield return new WaitForSeconds(0.25F);
-		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = oo;
+		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = mark;
 		yield return new WaitForSeconds(0.25F);
 		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = none;
 		yield return new WaitForSeconds(0.25F);
-		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = oo;
+		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = mark;
 		yield return new WaitForSeconds(0.25F);
 		transform.FindChild("OX").GetComponent<SpriteRenderer>().sprite = none;
 	}
 
-	IEnumerator printit(GameObject ink){
+	IEnumerator showInk(GameObject ink){
 		ink.transform.eulerAngles = Vector3.zero;
 		ink.SetActive(true);
 		yield return new WaitForSeconds(0f);

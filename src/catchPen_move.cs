@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class catchPen_move : MonoBehaviour {
 	public bool freeze = false;
-	private float work;
+	private float freezeStart;
 	private float width;
 	private float lastPos;
 	public bool moving = false;
@@ -28,18 +28,18 @@ public class catchPen_move : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (freeze == true) {
-			// A freeze lasts `time` (5) seconds from when it began, because `work` stops updating
-			// while frozen.
-			if(Time.time > work + time){
+			// A freeze lasts `time` (5) seconds from when it began, because `freezeStart` stops
+			// updating while frozen.
+			if(Time.time > freezeStart + time){
 				freeze = false;
 			}
 		} else {
-			work = Time.time;
+			freezeStart = Time.time;
 		}
 
 		// Pushes the hand back inside once it has been at or past the right edge for over a second
 		// after a freeze.
-		if (Time.time > work + 1) {
+		if (Time.time > freezeStart + 1) {
 						if (transform.position.x >= width) {
 								transform.Translate (0, 2, 0);
 						}

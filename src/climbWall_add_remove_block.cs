@@ -17,9 +17,9 @@ public class climbWall_add_remove_block : MonoBehaviour {
 	/// Highest block y seen so far. It only ever grows, even after those blocks are destroyed.
 	/// </summary>
 	private float higher = -100000;
-	private float oripos = 0.01f;
-	private float index = -93.2f;
-	private float go = -86.3f;
+	private float gradientPos = 0.01f;
+	private float startY = -93.2f;
+	private float cameraY = -86.3f;
 	
 	void Start () {
 
@@ -48,25 +48,25 @@ public class climbWall_add_remove_block : MonoBehaviour {
 		Camera.main.clearFlags = CameraClearFlags.SolidColor;
 	   	   
 		// Every 25 units climbed moves the gradient on by 0.01 and wraps after 1.
-		if(transform.position.y -index > flyHigh){
-		   if(oripos >= 1){
-		      oripos = 0 ;
+		if(transform.position.y -startY > flyHigh){
+		   if(gradientPos >= 1){
+		      gradientPos = 0 ;
 		    }else{
-			  oripos += 0.01f;
+			  gradientPos += 0.01f;
 			}
 			flyHigh += 25;
 		}
 		
-		Camera.main.backgroundColor = g.Evaluate(oripos);
+		Camera.main.backgroundColor = g.Evaluate(gradientPos);
 		if(gui.end == false) {
 			// Once the climber is more than half a size above the camera's centre the camera follows it;
 			// otherwise it drifts up 0.1 per frame.
 			if(target.transform.position.y > Camera.main.orthographicSize/2 + transform.position.y){
-				go = target.transform.position.y - Camera.main.orthographicSize/2;
+				cameraY = target.transform.position.y - Camera.main.orthographicSize/2;
 			}else{
-				go += 0.1f;
+				cameraY += 0.1f;
 			}
 		}
-		transform.position = new Vector3(target.transform.position.x, go, -10);
+		transform.position = new Vector3(target.transform.position.x, cameraY, -10);
 	}
 }

@@ -19,8 +19,8 @@ public class climbWall_bullet_shot : MonoBehaviour {
 	void addItem(){
 		// The int overload, so x is a whole number from -72 to 71.
 		float t = Random.Range (-72, 72);
-		Vector3 Potion = new Vector3(t, target.transform.position.y + 100f, 0);
-		clone = Instantiate(bottle, Potion , transform.rotation) as GameObject;
+		Vector3 position = new Vector3(t, target.transform.position.y + 100f, 0);
+		clone = Instantiate(bottle, position , transform.rotation) as GameObject;
 		clone.transform.localScale = new Vector3 (20,20,0);
 		// Clean-up runs only on each spawn: items more than two half-heights below the climber are
 		// removed.

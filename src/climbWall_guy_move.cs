@@ -190,18 +190,18 @@ public class climbWall_guy_move : MonoBehaviour {
 	/// </summary>
 	void findNear(){
 		gopoint = GameObject.FindGameObjectsWithTag ("climbPoint");				
-		float[] sortgo = new float[gopoint.Length];
+		float[] distances = new float[gopoint.Length];
 		for(int x = 0 ; x< gopoint.Length;x++){
-			sortgo[x] = 0;
-			sortgo[x]= Vector3.Distance(transform.position,gopoint[x].transform.position);				
+			distances[x] = 0;
+			distances[x]= Vector3.Distance(transform.position,gopoint[x].transform.position);				
 		}
-		// Needs at least two holds, or reading sortgo[1] throws.
-		System.Array.Sort (sortgo);
+		// Needs at least two holds, or reading distances[1] throws.
+		System.Array.Sort (distances);
 		for(int x = 0 ; x< gopoint.Length;x++){
-			if(sortgo[0] == Vector3.Distance(transform.position,gopoint[x].transform.position)){
+			if(distances[0] == Vector3.Distance(transform.position,gopoint[x].transform.position)){
 				nearpoint = gopoint[x].transform.position;	
 			}
-			if(sortgo[1] == Vector3.Distance(transform.position,gopoint[x].transform.position)){
+			if(distances[1] == Vector3.Distance(transform.position,gopoint[x].transform.position)){
 				secNearpoint = gopoint[x].transform.position;	
 			}
 		}
@@ -218,7 +218,7 @@ public class climbWall_guy_move : MonoBehaviour {
 	}
 	void OnTriggerEnter2D(Collider2D other){
 				if(other.gameObject.tag == "item"){						
-					StartCoroutine(printit(transform.FindChild("color").gameObject,other.gameObject));				
+					StartCoroutine(showInk(transform.FindChild("color").gameObject,other.gameObject));				
 				}
 		if(other.gameObject.tag == "deductPT"){			
 			// Adds a Rigidbody2D so gravity pulls the climber down toward the fail line. Each hit
@@ -227,7 +227,7 @@ public class climbWall_guy_move : MonoBehaviour {
 		}
 	}
 
-	IEnumerator printit(GameObject ink,GameObject ori){
+	IEnumerator showInk(GameObject ink,GameObject item){
 
 		ink.transform.eulerAngles = Vector3.zero;
 		ink.SetActive(true);
@@ -238,6 +238,6 @@ public class climbWall_guy_move : MonoBehaviour {
 		iTween.ColorTo (ink,iTween.Hash("color",Color.white,"time",0));
 		ink.SetActive(false);
 		yield return new WaitForSeconds(1f);
-		Destroy (ori);
+		Destroy (item);
 		}
 }

@@ -31,8 +31,8 @@ public class climbWall_mimiWalk : MonoBehaviour {
 			}
 			print (floor);
 			}
-		GameObject[] mimi1 = GameObject.FindGameObjectsWithTag ("mimi");
-		foreach(GameObject x in mimi1){
+		GameObject[] mimis = GameObject.FindGameObjectsWithTag ("mimi");
+		foreach(GameObject x in mimis){
 			// Walkers two half-heights below the camera are removed.
 			if(x.transform.position.y < Camera.main.transform.position.y - Camera.main.orthographicSize * 2){
 				Destroy (x);
